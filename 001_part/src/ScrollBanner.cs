@@ -103,8 +103,7 @@ public class ScrollBanner : MonoBehaviour
     }
 
     /// <summary>
-    /// Out-of-range pages wrap: past the end goes to 0, below 0 goes to the last banner. The arrow
-    /// buttons use the raw value, so after a wrap they can disagree with the page shown.
+    /// Out-of-range pages wrap: past the end goes to 0, below 0 goes to the last banner.
     /// </summary>
     public void SetPage(int no)
     {
@@ -127,7 +126,7 @@ public class ScrollBanner : MonoBehaviour
         if (stageImageSprite)  /* ステージ選択 */
         {
             // ボタン表示管理
-            if (no == 0)
+            if (nowBanner == 0)
             {
                 stagePrevButton.SetActive(false);
             }
@@ -135,7 +134,7 @@ public class ScrollBanner : MonoBehaviour
             {
                 stagePrevButton.SetActive(true);
             }
-            if (no == bannerCount - 1)
+            if (nowBanner == bannerCount - 1)
             {
                 stageNextButton.SetActive(false);
             }
@@ -161,7 +160,7 @@ public class ScrollBanner : MonoBehaviour
         else  /* キャラクター選択 */
         {
             // ボタン表示管理
-            if (no == 0)
+            if (nowBanner == 0)
             {
                 dancerPrevButton.SetActive(false);
             }
@@ -169,7 +168,7 @@ public class ScrollBanner : MonoBehaviour
             {
                 dancerPrevButton.SetActive(true);
             }
-            if (no == bannerCount - 1)
+            if (nowBanner == bannerCount - 1)
             {
                 dancerNextButton.SetActive(false);
             }
@@ -324,9 +323,7 @@ public class ScrollBanner : MonoBehaviour
 			
 			if(key == selectKey)
 			{
-				// Unlike SetDancer, the match goes to bannerNo, not nowBanner, and no SetPage or
-				// reposition follows.
-				bannerNo = i;
+				nowBanner = i;
 			}
 			
 			GameObject bnrObj = (GameObject)Instantiate( bannerObj );
@@ -361,6 +358,7 @@ public class ScrollBanner : MonoBehaviour
 			}
 		}
 
+		SetPage(nowBanner);
 	}
 
 	
