@@ -43,7 +43,7 @@ public class SACameraControllerModifier : SABaseModifier
     }
 
     private void ChangeTargetFinished(CameraController controller, float value) {
-        controller.isPositionFinished = (controller.isPositionFinished || (value >= threshold && controller.time >= minimumTime));
+        controller.isTargetFinished = (controller.isTargetFinished || (value >= threshold && controller.time >= minimumTime));
     }
 
     private void ChangeSpeed(CameraController controller, float value) {

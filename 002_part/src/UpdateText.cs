@@ -13,7 +13,11 @@ public class UpdateText : MonoBehaviour {
 
 	string currentText {
 		get {
-			return null;
+			MusicPlayer player = MusicPlayer.sharedInstance;
+			if (player == null) {
+				return null;
+			}
+			return textType == TextType.Title ? player.titles[player.currentIndex] : player.artists[player.currentIndex];
 		}
 	}
 
