@@ -89,7 +89,7 @@ namespace UnityEngine
 						value = mapped;
 					} else if (value is Array array) {
 						value = array.Clone();
-					} else if (value != null && !(value is Object) && value.GetType().IsClass && value.GetType().IsSerializable
+					} else if (value != null && !(value is Object) && value.GetType().IsClass && (value.GetType().Attributes & TypeAttributes.Serializable) != 0
 						&& value.GetType().Assembly != typeof(object).Assembly && !(value is Delegate)) {
 						value = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
 					}
