@@ -28,7 +28,6 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop;
 		public float time;
 
 		public bool isPlaying { get; private set; }
@@ -57,11 +56,7 @@ namespace UnityEngine
 			}
 			time += seconds;
 			if (time >= clip.length) {
-				if (loop) {
-					time %= clip.length;
-				} else {
-					Stop();
-				}
+				Stop();
 			}
 		}
 

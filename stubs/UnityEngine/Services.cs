@@ -99,13 +99,13 @@ namespace UnityEngine
 		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
 	}
 
-	public enum HideFlags { None = 0, HideAndDontSave = 61 }
+	public enum HideFlags { HideAndDontSave = 61 }
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public enum TextAlignment { Left, Center, Right }
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum FontStyle { Normal }
 
 	public enum FFTWindow { Rectangular }
 }
