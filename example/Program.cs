@@ -7,29 +7,22 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-	static void Frames(int count)
-	{
-		for (int i = 0; i < count; i++) {
-			Host.Frame();
-		}
-	}
-
 	static void Menus()
 	{
 		MenuScene menu = MenuScene.Build();
-		Frames(1);
+		Scene.Frames(1);
 
 		Console.WriteLine("== 1. Debug buttons");
 		foreach (int y in new int[] { 50, 150, 250, 350 }) {
 			Host.Click(Screen.width - 50, y);
-			Frames(1);
+			Scene.Frames(1);
 		}
 
 		Console.WriteLine("== 2. Support site");
 		Scene.Press("SupportButton");
 
 		Console.WriteLine("== 4. Dancer picker");
-		Frames(10);
+		Scene.Frames(10);
 		Scene.Press("DancerNext");
 		PrintDancer(menu);
 		Scene.Press("DancerPrev");
@@ -44,9 +37,9 @@ public static class Program
 
 		Console.WriteLine("== 3. Hold to repeat on the next arrow");
 		menu.dancerNext.SendMessage("OnPress", true);
-		Frames(30);
+		Scene.Frames(30);
 		menu.dancerNext.SendMessage("OnPress", false);
-		Frames(52);
+		Scene.Frames(52);
 		PrintDancer(menu);
 
 		Console.WriteLine("== 5. Stage picker");
@@ -63,14 +56,14 @@ public static class Program
 
 		Console.WriteLine("== 7. Info screen");
 		menu.info.gameObject.SetActive(true);
-		Frames(1);
+		Scene.Frames(1);
 		Console.WriteLine("UI manager shown: " + menu.uiManager.gameObject.activeSelf);
 		foreach (string button in new string[] { "PrivacyPolicyButton", "MessageButton", "HowToButton", "OthersButton", "FAQButton", "CopyrightButton", "BackButton", "CloseButton" }) {
 			Scene.Press(button);
 		}
-		Frames(40);
+		Scene.Frames(40);
 		Scene.Press("CloseButton");
-		Frames(40);
+		Scene.Frames(40);
 		Console.WriteLine("fade alpha " + menu.fade.alpha + ", level " + Application.loadedLevelName + ", screen " + GAManager.currentScreen);
 	}
 
@@ -89,7 +82,7 @@ public static class Program
 	{
 		StageScene stage = StageScene.Build();
 		for (int frame = 1; frame <= 180; frame++) {
-			Frames(1);
+			Scene.Frames(1);
 			if (frame % 15 != 0) {
 				continue;
 			}
@@ -114,7 +107,7 @@ public static class Program
 		Console.WriteLine("== 13. Wave offset " + stage.wave.material.GetTextureOffset("_MainTex") + ", sky turned " + (2 * Mathf.Asin(stage.sky.rotation.y) * Mathf.Rad2Deg) + " degrees");
 		foreach (float y in new float[] { 0.05f, 0.35f, 0.75f }) {
 			stage.eyeCell.transform.localPosition = new Vector3(0, y, 0);
-			Frames(1);
+			Scene.Frames(1);
 			Console.WriteLine("== 14. Eye cell at height " + y + ": offset " + stage.face[0].sharedMaterial.mainTextureOffset + " on " + stage.face[0].sharedMaterial.name);
 		}
 	}

@@ -37,6 +37,14 @@ public static class Scene
 		GameObject.Find(name).SendMessage("OnClick");
 	}
 
+	/// <summary>Runs that many frames of the host's loop.</summary>
+	public static void Frames(int count)
+	{
+		for (int i = 0; i < count; i++) {
+			Host.Frame();
+		}
+	}
+
 	public static void Load(params GameObject[] roots)
 	{
 		foreach (GameObject root in roots) {

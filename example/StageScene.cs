@@ -10,7 +10,6 @@ public class StageScene
 	public const int SampleRate = 44100;
 
 	public MusicPlayer player;
-	public SAManager manager;
 	public CameraController cameraController;
 	public PlaceBar ring;
 	public AnimateParticle particles;
@@ -51,7 +50,6 @@ public class StageScene
 		var scene = new StageScene();
 		GameObject music = Scene.Make("Music", null, typeof(MusicPlayer), typeof(SAManager));
 		scene.player = music.GetComponent<MusicPlayer>();
-		scene.manager = music.GetComponent<SAManager>();
 		scene.player.clips = new AudioClip[] { Tone("Morning Tide", 10), Tone("Night Drive", 80) };
 		scene.player.titles = new string[] { "Morning Tide", "Night Drive" };
 		scene.player.artists = new string[] { "Blue Harbor", "Neon Lane" };

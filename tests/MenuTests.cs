@@ -13,13 +13,13 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void DebugButtonsLogAtTheirLevelWithTheSharedCounter()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		foreach (int y in new int[] { 50, 150, 250, 350, 450 }) {
 			Host.Click(Screen.width - 50, y);
-			Frames(1);
+			Scene.Frames(1);
 		}
 		Host.Click(10, 50);
-		Frames(1);
+		Scene.Frames(1);
 		Assert.Equal(new string[] { "Log: Log:0", "Warning: Log:1", "Error: Log:2", "Exception: System.Exception: Exception of type 'System.Exception' was thrown." },
 			output.ToString().Replace("PlayOneShot: select\n", "").TrimEnd().Split('\n'));
 	}
@@ -34,14 +34,14 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void HoldingTheNextArrowMovesOnEvery26FramesUntilReleased()
 	{
-		Frames(11);
+		Scene.Frames(11);
 		menu.dancerNext.SendMessage("OnPress", true);
-		Frames(25);
+		Scene.Frames(25);
 		Assert.Equal(0, menu.dancerPicker.nowBanner);
-		Frames(1);
+		Scene.Frames(1);
 		Assert.Equal(1, menu.dancerPicker.nowBanner);
 		menu.dancerNext.SendMessage("OnPress", false);
-		Frames(60);
+		Scene.Frames(60);
 		Assert.Equal(1, menu.dancerPicker.nowBanner);
 	}
 
@@ -61,7 +61,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void DancerPickerShowsEachCharacterAndSelectsByArrowsAndDrag()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		Assert.Equal(new string[] { "select_chara01@2x", "select_chara02@2x", "select_chara03@2x" },
 			System.Array.ConvertAll(menu.dancerPicker.GetComponentsInChildren<UISprite>(), s => s.spriteName));
 		AssertDancer(0, "chara01", "アオイ", "ポップ");
@@ -75,7 +75,7 @@ public class MenuTests : SceneTest
 		menu.dancerPicker.transform.localPosition = new Vector3(-590, 0, 0);
 		menu.dancerPicker.GetComponent<UICenterOnChild>().Recenter();
 		Assert.Equal(0, menu.dancerPicker.nowBanner);
-		Frames(10);
+		Scene.Frames(10);
 		menu.dancerPicker.transform.localPosition = new Vector3(-590, 0, 0);
 		menu.dancerPicker.GetComponent<UICenterOnChild>().Recenter();
 		AssertDancer(2, "chara03", "ミオ", "ジャズ");
@@ -84,7 +84,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void DancerPickerWrapsAtBothEndsWithArrowsMatchingThePage()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		menu.dancerPicker.OnClickPrev();
 		AssertDancer(2, "chara03", "ミオ", "ジャズ");
 		menu.dancerPicker.OnClickNext();
@@ -94,7 +94,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void StagePickerOpensOnTheNamedStageAndMovesOn()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		Assert.Equal("beach", UIManager.stageName);
 		Assert.Equal("sub_beach@2x", menu.stageImage.spriteName);
 		menu.stagePicker.CreateTable("city");
@@ -111,7 +111,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void CreateTableWithAnUnknownKeyKeepsThePageAndRebuildsTheBanners()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		menu.stagePicker.CreateTable("city");
 		menu.stagePicker.CreateTable("moon");
 		Assert.Equal("city", menu.stagePicker.GetSelectedKey());
@@ -121,7 +121,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void ShopListHoldsOneItemPerNameWithItsOwnNameAndImage()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		Transform shop = menu.shop.transform;
 		Assert.Equal(3, shop.childCount);
 		for (int i = 0; i < 3; i++) {
@@ -134,9 +134,9 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void InfoScreenSendsScreenViewsThenFadesAndLoadsTheBeachOnce()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		menu.info.gameObject.SetActive(true);
-		Frames(1);
+		Scene.Frames(1);
 		Assert.False(menu.uiManager.gameObject.activeSelf);
 		Scene.Press("HowToButton");
 		Assert.Equal("Infomation Basic Op.", GAManager.currentScreen);
@@ -147,12 +147,12 @@ public class MenuTests : SceneTest
 		Assert.Equal("https://info.example/", Application.openedURL);
 
 		Scene.Press("CloseButton");
-		Frames(20);
+		Scene.Frames(20);
 		Assert.InRange(menu.fade.alpha, 0.5f, 0.8f);
 		Assert.DoesNotContain("LoadLevel", output.ToString());
-		Frames(20);
+		Scene.Frames(20);
 		Scene.Press("CloseButton");
-		Frames(40);
+		Scene.Frames(40);
 		Assert.Equal(1f, menu.fade.alpha);
 		Assert.Equal("beach", Application.loadedLevelName);
 		Assert.Equal("Main", GAManager.currentScreen);

@@ -14,11 +14,4 @@ public abstract class SceneTest
 		Host.Clear();
 		System.Console.SetOut(output);
 	}
-
-	protected static void Frames(int count)
-	{
-		for (int i = 0; i < count; i++) {
-			Host.Frame();
-		}
-	}
 }

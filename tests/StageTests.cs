@@ -13,7 +13,7 @@ public class StageTests : SceneTest
 	[Fact]
 	public void EqualizerBarsRiseInTheToneBandAndPeaksHoldThenFall()
 	{
-		Frames(40);
+		Scene.Frames(40);
 		AnimateEqualizer[] groups = stage.ring.GetComponentsInChildren<AnimateEqualizer>();
 		Assert.Equal(6, groups.Length);
 		Assert.Equal(16, groups[0].bars.Length);
@@ -25,12 +25,12 @@ public class StageTests : SceneTest
 		Assert.Equal(bar.level + 1, peak.level, 3);
 		Assert.InRange(groups[3].bars[12].level, 0, 1);
 
-		Frames(28);
+		Scene.Frames(28);
 		float held = peak.level;
 		Assert.True(bar.level < 1);
-		Frames(8);
+		Scene.Frames(8);
 		Assert.Equal(held, peak.level);
-		Frames(20);
+		Scene.Frames(20);
 		Assert.True(peak.level < held - 5);
 	}
 
@@ -38,15 +38,15 @@ public class StageTests : SceneTest
 	public void ParticlesBurstAtOnsetsAndChangeMusicSwitchesTheSetByWeight()
 	{
 		stage.particles.particleSets[0].ratio = 0;
-		Frames(5);
+		Scene.Frames(5);
 		Assert.True(stage.particles.isFire);
 		Assert.Equal(10, stage.particles.paricles[0].emissionRate);
 		Assert.Equal(2, stage.particles.paricles[3].startSpeed);
 		Assert.True(stage.particles.particleSets[0].particle.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
-		Frames(140);
+		Scene.Frames(140);
 		Assert.False(stage.particles.isFire);
 		Assert.Equal(3, stage.particles.paricles[0].emissionRate);
-		Frames(10);
+		Scene.Frames(10);
 		Assert.Equal(1, stage.player.currentIndex);
 		Assert.False(stage.particles.particleSets[0].particle.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
 		Assert.True(stage.particles.particleSets[1].particle.transform.GetChild(1).GetComponent<ParticleSystem>().isPlaying);
@@ -55,7 +55,7 @@ public class StageTests : SceneTest
 	[Fact]
 	public void ChangeMaterialIgnoresOtherArguments()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		ParticleSystem stars = stage.particles.particleSets[1].particle.transform.GetChild(0).GetComponent<ParticleSystem>();
 		stage.particles.particleSets[0].ratio = 0;
 		stage.particles.SendMessage("ChangeMaterial", "StartMusic");
@@ -71,7 +71,7 @@ public class StageTests : SceneTest
 	[Fact]
 	public void RoundTextShowsTheCurrentTrackOnTheCircleAndFadesInWhenItChanges()
 	{
-		Frames(2);
+		Scene.Frames(2);
 		Assert.Equal("Morning Tide", stage.title.text);
 		Assert.Equal("Blue Harbor", stage.artist.text);
 		Vector3[] vertices = stage.title.GetComponent<MeshFilter>().mesh.vertices;
@@ -79,10 +79,10 @@ public class StageTests : SceneTest
 		Assert.All(vertices, v => Assert.Equal(3, Mathf.Sqrt(v.x * v.x + v.z * v.z), 3));
 		Assert.NotEqual(0, stage.titleRing.angle);
 		Assert.InRange(stage.titleMaterial.GetColor("_Color").a, 0, 0.1f);
-		Frames(60);
+		Scene.Frames(60);
 		Assert.Equal(1, stage.titleMaterial.GetColor("_Color").a);
 
-		Frames(95);
+		Scene.Frames(95);
 		Assert.Equal("Night Drive", stage.title.text);
 		Assert.Equal(11 * 4, stage.title.GetComponent<MeshFilter>().mesh.vertices.Length);
 		Assert.InRange(stage.titleMaterial.GetColor("_Color").a, 0, 0.5f);
@@ -91,10 +91,10 @@ public class StageTests : SceneTest
 	[Fact]
 	public void ModifiersFollowTheSpectrumLevel()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		Assert.False(stage.cameraController.isPositionFinished);
 		Assert.Equal(Color.black, stage.ramp.materials[1].GetColor("_Emission"));
-		Frames(30);
+		Scene.Frames(30);
 		Assert.InRange(stage.ramp.materials[1].GetColor("_Emission").r, 0.3f, 1);
 		Assert.InRange(stage.cameraController.time, 5, 100);
 		Assert.True(stage.cameraController.isPositionFinished);
@@ -105,9 +105,9 @@ public class StageTests : SceneTest
 	public void CameraTargetBitSetsOnlyTheTargetFlag()
 	{
 		stage.cameraController.GetComponent<SACameraControllerModifier>().mode = SACameraControllerModifier.Mode.TargetFinished;
-		Frames(20);
+		Scene.Frames(20);
 		Assert.False(stage.cameraController.isTargetFinished);
-		Frames(20);
+		Scene.Frames(20);
 		Assert.True(stage.cameraController.isTargetFinished);
 		Assert.False(stage.cameraController.isPositionFinished);
 		Assert.Equal(40 / 60f, stage.cameraController.time, 3);
@@ -116,7 +116,7 @@ public class StageTests : SceneTest
 	[Fact]
 	public void SliceSetsItsValuesOnTheMaterial()
 	{
-		Frames(1);
+		Scene.Frames(1);
 		Assert.Equal(0.25f, stage.slice.GetFloat("_Offset"));
 		Assert.Equal(20f, stage.slice.GetFloat("_Multiplier"));
 		Assert.Equal(0.75f, stage.slice.GetFloat("_Ratio"));
@@ -125,10 +125,10 @@ public class StageTests : SceneTest
 	[Fact]
 	public void WavesScrollAndTheSkyTurns()
 	{
-		Frames(2);
+		Scene.Frames(2);
 		float offset = stage.wave.material.GetTextureOffset("_MainTex").y;
 		Quaternion sky = stage.sky.rotation;
-		Frames(30);
+		Scene.Frames(30);
 		Assert.NotEqual(offset, stage.wave.material.GetTextureOffset("_MainTex").y);
 		Assert.True(stage.sky.rotation.y > sky.y);
 	}
@@ -142,7 +142,7 @@ public class StageTests : SceneTest
 		Assert.Equal("mouth", stage.face[2].sharedMaterial.name);
 		foreach (var (y, x, v) in new (float, float, float)[] { (0.05f, 0, 0), (0.295f, 0, -0.75f), (0.45f, -0.5f, 0), (0.8f, -0.5f, -0.75f) }) {
 			stage.eyeCell.transform.localPosition = new Vector3(0, y, 0);
-			Frames(1);
+			Scene.Frames(1);
 			Assert.Equal(new Vector2(x, v), copy.mainTextureOffset);
 		}
 	}
