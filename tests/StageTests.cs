@@ -145,5 +145,13 @@ public class StageTests : SceneTest
 			Scene.Frames(1);
 			Assert.Equal(new Vector2(x, v), copy.mainTextureOffset);
 		}
+
+		// Turned off and on again, the eyes keep the copy that is animated.
+		stage.eyeCell.enabled = false;
+		stage.eyeCell.enabled = true;
+		stage.eyeCell.transform.localPosition = new Vector3(0, 0.05f, 0);
+		Scene.Frames(1);
+		Assert.True(stage.face[0].sharedMaterial);
+		Assert.Equal(Vector2.zero, stage.face[0].sharedMaterial.mainTextureOffset);
 	}
 }

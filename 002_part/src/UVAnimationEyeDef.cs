@@ -21,7 +21,7 @@ public class UVAnimationEyeDef : MonoBehaviour {
     /// <summary>
     /// The copy is hidden and not saved, so it has to be destroyed here.
     /// </summary>
-    void OnDisable()
+    void OnDestroy()
     {
         if(mEyeDef!=null)
         {

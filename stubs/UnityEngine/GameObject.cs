@@ -157,6 +157,9 @@ namespace UnityEngine
 				child.gameObject.MarkDestroyed();
 			}
 			foreach (Component c in components) {
+				if (c.awoken && !c.destroyed) {
+					Host.Call(c, "OnDestroy");
+				}
 				c.destroyed = true;
 			}
 			destroyed = true;

@@ -110,6 +110,9 @@ namespace UnityEngine
 				if (c is Behaviour b && b.enabled && c.gameObject.activeInHierarchy) {
 					Host.Call(c, "OnDisable");
 				}
+				if (c.awoken) {
+					Host.Call(c, "OnDestroy");
+				}
 				c.gameObject.components.Remove(c);
 				c.destroyed = true;
 			} else if ((object)obj != null) {
