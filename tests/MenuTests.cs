@@ -97,6 +97,7 @@ public class MenuTests : SceneTest
 		Scene.Frames(1);
 		Assert.Equal("beach", UIManager.stageName);
 		Assert.Equal("sub_beach@2x", menu.stageImage.spriteName);
+		Assert.False(menu.stagePicker.bannerObj.activeSelf);
 		menu.stagePicker.CreateTable("city");
 		Assert.Equal("city", UIManager.stageName);
 		Assert.Equal(1, menu.uiManager.stageBannerNum);

@@ -359,6 +359,8 @@ public class ScrollBanner : MonoBehaviour
 		}
 
 		SetPage(nowBanner);
+		
+		bannerObj.SetActive(false);
 	}
 
 	
