@@ -65,7 +65,7 @@ public class AnimateParticle : MonoBehaviour
         int peakCount = 0;
 
         // levels, peaks and holds are all sized by length, so length is taken once in Start.
-        for (int i = 0; i < length; ++i) {
+        for (int i = 0; i < levels.Length; ++i) {
             levels[i] = Mathf.Clamp(bandLevels[i] * boost, 0.0f, 16);
 
             if (peaks[i] < levels[i]) {
@@ -116,7 +116,7 @@ public class AnimateParticle : MonoBehaviour
         int ratioSum = particleSets.Select(s=>s.ratio).Sum();
         // Weighted pick: target falls in 0..sum-1 and each set's ratio is taken off in turn until
         // it goes negative; with ratios 10 and 30, targets 0..9 pick the first set.
-        int target = (int)(Random.value * ratioSum);
+        int target = Mathf.Min((int)(Random.value * ratioSum), ratioSum - 1);
         // The lambda changes target as a side effect, so it depends on First stopping at the first
         // match.
         ChangeParticleSet match = particleSets.Where(s => (target = (target - s.ratio)) < 0 ).First();

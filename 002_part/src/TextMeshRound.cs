@@ -111,10 +111,10 @@ public class TextMeshRound : MonoBehaviour
 						uv [index + 1] = ci.uvTopLeft;
 						uv [index + 2] = ci.uvTopRight;
 						uv [index + 3] = ci.uvBottomRight;
-						colors [index] = this.colorLeftTop;
-						colors [index + 1] = this.colorLeftBottom;
-						colors [index + 2] = this.colorRightBottom;
-						colors [index + 3] = this.colorRightTop;
+						colors [index] = this.colorLeftBottom;
+						colors [index + 1] = this.colorLeftTop;
+						colors [index + 2] = this.colorRightTop;
+						colors [index + 3] = this.colorRightBottom;
 
 						indices [index2] = index;
 						indices [index2 + 1] = index + 2;
