@@ -75,13 +75,13 @@ public class AdjustEqualizer : MonoBehaviour
 		position.y            = (height / 8) * Mathf.Floor(level) * 0.01f;
 		transform.localPosition = position;
 		
-		Vector2[] vertices = new Vector2[4]; 
+		Vector2[] uv = new Vector2[4]; 
 		// Each level shows 0.125 of the texture height, so level 8 shows the full 1.0.
 		float    offset   = (0.125f  * Mathf.Floor(level));
-		vertices[0] = new Vector2(1, 0);
-		vertices[1] = new Vector2(0, 0);
-		vertices[2] = new Vector2(1, offset);
-		vertices[3] = new Vector2(0, offset);
-        mesh.uv = vertices;
+		uv[0] = new Vector2(1, 0);
+		uv[1] = new Vector2(0, 0);
+		uv[2] = new Vector2(1, offset);
+		uv[3] = new Vector2(0, offset);
+        mesh.uv = uv;
 	}
 }

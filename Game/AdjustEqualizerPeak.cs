@@ -70,14 +70,14 @@ public class AdjustEqualizerPeak : MonoBehaviour
         position.y = height* 0.02f *(((Mathf.Floor(level)-1) *ratio +1)*2 -1)/16;
         transform.localPosition = position;
 
-        Vector2[] vertices = new Vector2[4];
+        Vector2[] uv = new Vector2[4];
         // Always shows one level slice of the texture.
         float offset = (0.125f);
-        vertices[0] = new Vector2(1, 0);
-        vertices[1] = new Vector2(0, 0);
-        vertices[2] = new Vector2(1, offset);
-        vertices[3] = new Vector2(0, offset);
+        uv[0] = new Vector2(1, 0);
+        uv[1] = new Vector2(0, 0);
+        uv[2] = new Vector2(1, offset);
+        uv[3] = new Vector2(0, offset);
 
-        mesh.uv = vertices;
+        mesh.uv = uv;
     }
 }

@@ -45,30 +45,30 @@ public class PlaceBar : MonoBehaviour
 						barGroup.transform.localPosition = Vector3.zero;
 						barGroup.transform.localRotation = Quaternion.Euler (0, 360f / numberOfGroup * i, 0);
 						barGroup.transform.localScale = Vector3.one;
-						AnimateEqualizer func = barGroup.GetComponent<AnimateEqualizer> ();
-						func.bars = new AdjustEqualizer[numberOfBars];
-						func.barPeaks = new AdjustEqualizerPeak[numberOfBars];
-						func.boost = boost;
-						func.hold = hold;
-						func.max = max;
+						AnimateEqualizer equalizer = barGroup.GetComponent<AnimateEqualizer> ();
+						equalizer.bars = new AdjustEqualizer[numberOfBars];
+						equalizer.barPeaks = new AdjustEqualizerPeak[numberOfBars];
+						equalizer.boost = boost;
+						equalizer.hold = hold;
+						equalizer.max = max;
 
 						for (int j = 0; j < numberOfBars; ++j) {
 								// With symmetry, odd groups place bars in reverse while keeping
 								// colors by j, so neighbouring groups mirror each other.
 								int jn = this.isSymmetry && (i & 1) == 1 ? numberOfBars - 1 - j : j;
 								GameObject g = CreateBar (barGroup, prefabLevelBar, jn);
-								func.bars [j] = g.GetComponent<AdjustEqualizer> ();
+								equalizer.bars [j] = g.GetComponent<AdjustEqualizer> ();
 								Color color = this.GetColor (j, rgb);
-								func.bars [j].leftBottom = color;
-								func.bars [j].rightBottom = color;
+								equalizer.bars [j].leftBottom = color;
+								equalizer.bars [j].rightBottom = color;
 								// Top corners blend toward white; 0.75 keeps a quarter of the base
 								// color.
 								color = Color.Lerp (color, Color.white, this.white);
-								func.bars [j].leftTop = color;
-								func.bars [j].rightTop = color;
+								equalizer.bars [j].leftTop = color;
+								equalizer.bars [j].rightTop = color;
 				
 								GameObject gpeak = CreateBar (barGroup, prefabPeakBar, jn);
-								func.barPeaks [j] = gpeak.GetComponent<AdjustEqualizerPeak> ();
+								equalizer.barPeaks [j] = gpeak.GetComponent<AdjustEqualizerPeak> ();
 						}
 				}
 

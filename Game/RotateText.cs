@@ -113,16 +113,16 @@ public class RotateText : MonoBehaviour
 		{
 				switch (this.alignment) {
 				case TextAlignment.Left:
-						Ray lray = Camera.main.ViewportPointToRay (new Vector3 (this.offset, 0.5f, 0));
-						this.angle = CalcAngle (lray);
+						Ray ray = Camera.main.ViewportPointToRay (new Vector3 (this.offset, 0.5f, 0));
+						this.angle = CalcAngle (ray);
 						break;
 				case TextAlignment.Right:
-						lray = Camera.main.ViewportPointToRay (new Vector3 (1.0f - this.offset, 0.5f, 0));
-						this.angle = CalcAngle (lray) - length;
+						ray = Camera.main.ViewportPointToRay (new Vector3 (1.0f - this.offset, 0.5f, 0));
+						this.angle = CalcAngle (ray) - length;
 						break;
 				case TextAlignment.Center:
-						lray = Camera.main.ViewportPointToRay (new Vector3 (0.5f, 0.5f, 0));
-						this.angle = CalcAngle (lray) - length / 2;
+						ray = Camera.main.ViewportPointToRay (new Vector3 (0.5f, 0.5f, 0));
+						this.angle = CalcAngle (ray) - length / 2;
 						break;
 				}
 		}

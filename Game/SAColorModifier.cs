@@ -13,9 +13,9 @@ public class SAColorModifier : SABaseModifier
 	/// </summary>
 	public override void SAPerformAction(GameObject go, float value)
 	{
-        MeshRenderer mesh = go.GetComponent<MeshRenderer>();
-        if (mesh != null) {
-            Material[] materials = mesh.materials;
+        MeshRenderer meshRenderer = go.GetComponent<MeshRenderer>();
+        if (meshRenderer != null) {
+            Material[] materials = meshRenderer.materials;
             for (int i = 0; i < materials.Length; ++i) {
                 if (materials[i].name.Contains("rampShader1") == false) continue;
                 float calcValue = Mathf.Clamp(value, 0, 1);

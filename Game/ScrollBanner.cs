@@ -32,7 +32,7 @@ public class ScrollBanner : MonoBehaviour
     public GameObject stagePrevButton;
 
     public bool flg;
-    int num;
+    int frameCount;
 	private string mStrLang = "ja-jp";
 
     /// <summary>
@@ -57,7 +57,7 @@ public class ScrollBanner : MonoBehaviour
     public void init()
     {
         flg = false;
-        num = 0;
+        frameCount = 0;
     }
 
     /// <summary>
@@ -66,8 +66,8 @@ public class ScrollBanner : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        num++;
-        if (num > 10)
+        frameCount++;
+        if (frameCount > 10)
         {
             flg = true;
             return;
@@ -181,10 +181,10 @@ public class ScrollBanner : MonoBehaviour
 			var namedata = Resource00.sharedInstance.getResourceDictionary(Resource00Define.RESOURCE_CHARACTER, (string)mKeyArray[nowBanner]);
             // The genre text comes from a second lookup, the dance entry named by the dancer's
             // data.
-            var namedata2 = Resource00.sharedInstance.getResourceDictionary(Resource00Define.RESOURCE_DANCE, (string)JsonUtility.GetProperty(namedata, Resource00Define.CHARACTER_DANCE_NAME));
+            var namedatadance = Resource00.sharedInstance.getResourceDictionary(Resource00Define.RESOURCE_DANCE, (string)JsonUtility.GetProperty(namedata, Resource00Define.CHARACTER_DANCE_NAME));
             // テキスト
 			dancerNameTxt.text = (string)JsonUtility.GetProperty(namedata, Resource00Define.TEXT(mStrLang));
-			genreNameTxt.text = (string)JsonUtility.GetProperty(namedata2, Resource00Define.TEXT(mStrLang));
+			genreNameTxt.text = (string)JsonUtility.GetProperty(namedatadance, Resource00Define.TEXT(mStrLang));
 
 			uiRoot.GetComponent<UIManager>().dancerBannerNum = nowBanner;
 			UIManager.dancerName = (string)mKeyArray[nowBanner];

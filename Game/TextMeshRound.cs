@@ -45,7 +45,7 @@ public class TextMeshRound : MonoBehaviour
 		/// Treats x as arc length around the circle. With radius 2, x=π gives angle π/2, landing at
 		/// x=2, z=0.
 		/// </summary>
-		Vector3 Contvert (Vector3 input)
+		Vector3 Convert (Vector3 input)
 		{
 				float a = input.x / this.radius;
 				input.x = this.radius * Mathf.Sin (a);
@@ -99,13 +99,13 @@ public class TextMeshRound : MonoBehaviour
 						Vector3 pos = new Vector3 (0, 0, this.radius);
 						// Glyph corners are scaled by characterSize*0.1, pushed out to the radius,
 						// then wrapped onto the circle.
-						vertices [index] = this.Contvert (
+						vertices [index] = this.Convert (
 								(new Vector3 (r.xMin, r.yMin, 0) * this.characterSize * 0.1f) + pos);
-						vertices [index + 1] = this.Contvert (
+						vertices [index + 1] = this.Convert (
 								(new Vector3 (r.xMin, r.yMax, 0) * this.characterSize * 0.1f) + pos);
-						vertices [index + 2] = this.Contvert (
+						vertices [index + 2] = this.Convert (
 								(new Vector3 (r.xMax, r.yMax, 0) * this.characterSize * 0.1f) + pos);
-						vertices [index + 3] = this.Contvert (
+						vertices [index + 3] = this.Convert (
 								(new Vector3 (r.xMax, r.yMin, 0) * this.characterSize * 0.1f) + pos);
 						uv [index] = ci.uvBottomLeft;
 						uv [index + 1] = ci.uvTopLeft;

@@ -33,9 +33,9 @@ public class UVAnimationEyeDef : MonoBehaviour {
     /// are.
     /// </summary>
     void Awake() {
-        Renderer[] mRenders= searchGroup.GetComponentsInChildren<Renderer>();
+        Renderer[] renderers= searchGroup.GetComponentsInChildren<Renderer>();
         Material material = GetEyeDef();
-        foreach(Renderer render in mRenders)
+        foreach(Renderer render in renderers)
         {
             if(render.sharedMaterial == eyeDefSource)
             {
