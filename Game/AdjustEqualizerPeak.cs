@@ -72,7 +72,7 @@ public class AdjustEqualizerPeak : MonoBehaviour
 
         Vector2[] uv = new Vector2[4];
         // Always shows one level slice of the texture.
-        float offset = (0.125f);
+        float offset = 0.125f;
         uv[0] = new Vector2(1, 0);
         uv[1] = new Vector2(0, 0);
         uv[2] = new Vector2(1, offset);

@@ -49,8 +49,7 @@ public class AnimateParticle : MonoBehaviour
         holds = new float[length];
 
         // The first set plays at start; particleSets must not be empty.
-        Transform transform = particleSets[0].particle.transform;
-        foreach (Transform child in transform) {
+        foreach (Transform child in particleSets[0].particle.transform) {
             child.GetComponent<ParticleSystem>().Play();
         }
     }
@@ -123,13 +122,11 @@ public class AnimateParticle : MonoBehaviour
         // Plays every child of the chosen set and stops every other set.
         foreach (ChangeParticleSet set in particleSets) {
             if (set == match) {
-                Transform transform = set.particle.transform;
-                foreach (Transform child in transform) {
+                foreach (Transform child in set.particle.transform) {
                     child.GetComponent<ParticleSystem>().Play();
                 }
             } else {
-                Transform transform = set.particle.transform;
-                foreach (Transform child in transform) {
+                foreach (Transform child in set.particle.transform) {
                     child.GetComponent<ParticleSystem>().Stop();
                 }
             }

@@ -93,7 +93,7 @@ public class PlaceBar : MonoBehaviour
 				if (this.isManualColor) {
 						return this.sampleColors [index];
 				}
-				float col = (float)index / (float)Mathf.Max (this.numberOfBars - 1, 1) * rgb;
+				float col = (float)index / Mathf.Max (this.numberOfBars - 1, 1) * rgb;
 
 				float hr = this.red / 2;
 				float hg = this.green / 2;
